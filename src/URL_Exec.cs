@@ -16,7 +16,7 @@ namespace S7Z {
             sTarget = sBase + sTarget;
             // Mono's shell execute does not fall back to xdg-open, so it is run directly on Unix.
             if (Environment.OSVersion.Platform == PlatformID.Unix) {
-                Process.Start(new ProcessStartInfo("xdg-open", "\"" + sTarget + "\"") { UseShellExecute = false });
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + sTarget.Replace('\\', '/') + "\"") { UseShellExecute = false });
             } else {
                 Process.Start(sTarget);
             }

@@ -26,8 +26,10 @@ namespace S7Z {
             AddButton(flpTop, "Test", () => Execute(3));
 
             Controls.AddRange(new Control[] { lbFiles, tbOutput, flpTop });
-            Shown += (o, e) => { if (!Setting.Inits.bHide && Start()) { Close(); } };
-            ShowFiles();
+            Shown += (o, e) => {
+                ShowFiles();
+                if (!Setting.Inits.bHide && Start()) { Close(); }
+            };
         }
 
         /// <summary>

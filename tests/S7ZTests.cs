@@ -36,7 +36,7 @@ namespace S7Z {
         public void Verbose_writes_the_log() {
             Input.Arguments.Inspect(new[] { "v", "a" });
             Setting.Inits.bVerbose = false;
-            string sLog = File.ReadAllText(Directory.GetFiles(Setting.Paths.sS7Z + "/Output")[0]);
+            string sLog = File.ReadAllText(Setting.Paths.sS7Z + "/Output/" + DateTime.Today.ToString("yyyy-M-d") + ".log");
             Assert.Contains("OS = " + Setting.Inits.sOS, sLog);
             Assert.Contains("$HOME = " + Setting.Paths.sUser, sLog);
         }
