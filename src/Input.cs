@@ -67,7 +67,8 @@ namespace S7Z {
 
                             // A failed list load also makes the caller stop, even when help was
                             // not asked for.
-                            if (!(bContinue = List.Load(ltList))) {
+                            if (!List.Load(ltList)) {
+                                bContinue = false;
                                 Message.GUI.Error("Can't load the '" + ltList.sName + "' list.");
                             }
                         } else {

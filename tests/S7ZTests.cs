@@ -50,6 +50,11 @@ namespace S7Z {
             Setting.Inits.saFiles = null;
             Assert.True(Input.Arguments.Inspect(new[] { "L", "test" }));
             Assert.Equal(new[] { sDir }, Setting.Inits.saFiles);
+
+            // Help still stops the run when the list loads; the timer closes the help boxes.
+            using (new System.Threading.Timer(o => { foreach (System.Windows.Forms.Form oF in System.Windows.Forms.Application.OpenForms) { oF.BeginInvoke(new Action(oF.Close)); } }, null, 500, 500)) {
+                Assert.False(Input.Arguments.Inspect(new[] { "hL", "test" }));
+            }
         }
 
         [Fact]
