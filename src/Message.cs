@@ -9,11 +9,11 @@ namespace S7Z {
     public static class Message {
         public static class GUI {
             public static void Information(string sMessage) {
-                MessageBox.Show(sMessage, Setting.Application.sName + " - Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(sMessage, Setting.Application.sName + " - Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
 
             public static void Error(string sMessage) {
-                MessageBox.Show(sMessage, Setting.Application.sName + " - Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(sMessage, Setting.Application.sName + " - Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             public static DialogResult Question(string sMessage) {
@@ -28,17 +28,11 @@ namespace S7Z {
                 sDate = DateTime.Today.Year + "-" + DateTime.Today.Month + "-" + DateTime.Today.Day;
                 // AppendText creates the file when absent and adds to it otherwise, so repeated
                 // calls on one day share one log.
-                StreamWriter objSW = File.AppendText(Setting.Paths.sS7Z + "/Output/" + sDate + ".log");
-
                 // Each call opens and closes the file, so every message reaches disk before the
                 // next call.
-                try {
+                using (StreamWriter objSW = File.AppendText(Setting.Paths.sS7Z + "/Output/" + sDate + ".log")) {
                     objSW.WriteLine(sMessage);
                     objSW.Close();
-                } finally {
-                    if (objSW != null) {
-                        ((IDisposable)objSW).Dispose();
-                    }
                 }
             }
         }
