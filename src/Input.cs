@@ -34,7 +34,7 @@ namespace S7Z {
                 Boolean bContinue = true;
                 Setting.Inits.iNumArgs = saArgs.Length;
                 // With no arguments only the Default profile is set.
-                if (!(Setting.Inits.iNumArgs < 1)) {
+                if (Setting.Inits.iNumArgs >= 1) {
                     if (saArgs[0].Contains("p")) {
                         Setting.Inits.bAutoCheck = false;
                     }
@@ -59,7 +59,7 @@ namespace S7Z {
                     }
                     // The operation, file list and hide flag are only read when at least one file
                     // or list name follows the switches.
-                    if (!(Setting.Inits.iNumArgs < 2)) {
+                    if (Setting.Inits.iNumArgs >= 2) {
                         if (saArgs[0].Contains("L")) {
                             List.Info ltList;
                             ltList = new List.Info();
