@@ -3,8 +3,7 @@ using System;
 namespace S7Z {
     public static class Input {
         public static void Usage() {
-            string sUsage;
-            sUsage = "\nUsage: " + Setting.Application.sFileName + " [commands] [files]\n";
+            string sUsage = "\nUsage: " + Setting.Application.sFileName + " [commands] [files]\n";
             sUsage += "\ncommands\n\n";
             sUsage += "\tc: Create archive\n";
             sUsage += "\te: Extract archive\n";
@@ -61,8 +60,7 @@ namespace S7Z {
                     // or list name follows the switches.
                     if (Setting.Inits.iNumArgs >= 2) {
                         if (saArgs[0].Contains("L")) {
-                            List.Info ltList;
-                            ltList = new List.Info();
+                            List.Info ltList = new List.Info();
                             ltList.sName = saArgs[1].Trim('"');
 
                             // A failed list load also makes the caller stop, even when help was

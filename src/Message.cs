@@ -23,9 +23,8 @@ namespace S7Z {
 
         public static class CLI {
             public static void Information(string sMessage) {
-                string sDate;
                 // Month and day are not zero-padded, so a March 5 run writes to "2024-3-5.log".
-                sDate = DateTime.Today.Year + "-" + DateTime.Today.Month + "-" + DateTime.Today.Day;
+                string sDate = DateTime.Today.Year + "-" + DateTime.Today.Month + "-" + DateTime.Today.Day;
                 // AppendText creates the file when absent and adds to it otherwise, so repeated
                 // calls on one day share one log.
                 // Each call opens and closes the file, so every message reaches disk before the
